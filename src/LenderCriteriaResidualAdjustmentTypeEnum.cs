@@ -1,0 +1,12 @@
+namespace DALVORO.Core
+{
+    /// <summary>
+    /// Unknown is the default when no adjustment kind is set.
+    /// </summary>
+    public enum LenderCriteriaResidualAdjustmentTypeEnum
+    {
+		Unknown,
+		WearCare,
+		MRM
+    }
+}
