@@ -1,4 +1,3 @@
-using RaldeNex.Rebates;
 using System;
 
 namespace DALVORO.Core

@@ -181,12 +181,12 @@ namespace DALVORO.Core
 
         /// <summary>
         /// Any value below 1.0, including negatives, is shown in cents. For example, 0.35 is shown
-        /// as "35¢".
+        /// as "35¢"; the cents are rounded to 10 places so floating-point noise is not shown.
         /// </summary>
         public static string tocentordollar(this double d)
         {
             if (d < 1.0)
-                return string.Format("{0}¢", (d * 100.0));
+                return string.Format("{0}¢", Math.Round(d * 100.0, 10));
             else
                 return tocurrency(d);
         }

@@ -1,4 +1,3 @@
-using DALVORO.CSharp.Gen.v1.Model;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using static DALVORO.Core.DalvoroConstants.mktScanEnum;
 namespace DALVORO.Core
 {
     public static class DalvoroRequestVehicleDeepCopy

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Generic;
 using System.Linq;
-using static DALVORO.Core.MileageAdjustmentReport;
 
 namespace DALVORO.Core {
     /// <summary>

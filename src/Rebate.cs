@@ -1,5 +1,4 @@
 using System;
-using RaldeNex.Rebates;
 
 namespace DALVORO.Core
 {
