@@ -27,7 +27,8 @@ namespace DALVORO.Core
                 Value = src.Value,
                 strongType = src.strongType,
                 taxedAsAftermarketProduct = src.taxedAsAftermarketProduct,
-                applyToRegistrationFees = src.applyToRegistrationFees
+                applyToRegistrationFees = src.applyToRegistrationFees,
+                taxAndFee = src.taxAndFee.deepCopy()
             };
 
             return tag;

@@ -71,10 +71,12 @@ namespace DALVORO.Core
         public double Total { get; internal set; }
 
         /// <summary>
-        /// This does nothing, so Items and the running totals stay as they are.
+        /// Empties Items and sets every running total back to zero.
         /// </summary>
         public void Clear()
         {
+            Items.Clear();
+            Total = totalTax = totalAmountTaxed = totalAdvanced = totalNotAdvanced = totalAmountFinancedBased = maxTaxRate = 0;
         }
 
         public void Remove(TaxAndFeeTypeEnum strongType, string Type = null)
@@ -102,8 +104,7 @@ namespace DALVORO.Core
             // drift away from Items.
             this.totalTax -= t.Tax;
             this.totalAmountTaxed -= t.amountTaxed;
-            // Uses the stored item's flag. Add instead checks the incoming flag when it backs out
-            // an old value.
+            // Uses the stored item's flag, as Add does.
             if (t.isAmountFinancedBased)
                 this.totalAmountFinancedBased -= t.Total;
             if (t.isAdvanced)
@@ -137,12 +138,12 @@ namespace DALVORO.Core
             }
             // On replacement, the old amounts are taken out before the new ones are added, so the
             // totals count each key once. isAdvanced and isAmountFinancedBased are kept from the
-            // first Add for that key.
+            // first Add for that key, and the stored flags decide which totals move.
             if (!isnew)
             {
                 this.totalTax -= t.Tax;
                 this.totalAmountTaxed -= t.amountTaxed;
-                if (isAmountFinancedBased)
+                if (t.isAmountFinancedBased)
                     this.totalAmountFinancedBased -= t.Total;
                 if (t.isAdvanced)
                     this.totalAdvanced -= t.Total;
@@ -157,7 +158,7 @@ namespace DALVORO.Core
             t.Percent = Percent;
             this.totalTax += t.Tax;
             this.totalAmountTaxed += t.amountTaxed;
-            if (isAmountFinancedBased)
+            if (t.isAmountFinancedBased)
                 this.totalAmountFinancedBased += t.Total;
             if (t.isAdvanced)
                 this.totalAdvanced += t.Total;

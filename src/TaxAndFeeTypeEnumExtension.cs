@@ -58,6 +58,8 @@ namespace DALVORO.Core
                     return "Lender Doc Fee Tax Exemption";
                 case TaxAndFeeTypeEnum.documentationFeeTaxExemption:
                     return "Doc Fee Tax Exemption";
+                case TaxAndFeeTypeEnum.taxAmountExemption:
+                    return "Tax Amount Exemption";
                 case TaxAndFeeTypeEnum.stateTax:
                     return "State Tax";
                 case TaxAndFeeTypeEnum.stateBusinessTax:
