@@ -423,10 +423,10 @@ namespace DALVORO.Core
                         this.periodsInYear = 48;
                         this.daysToFirstPaymentForPeriod = 7;
                         break;
-                    // periodsInYear is not changed for Yearly here, so it keeps whatever value it
-                    // already had.
+                    // Yearly has one period a year.
                     case DalvoroPaymentScheduleEnum.Yearly:
                         this.daysInPeriod = 365;
+                        this.periodsInYear = 1;
                         this.daysToFirstPaymentForPeriod = 365;	// same as period in days
                         break;
                     default:

@@ -85,13 +85,13 @@ namespace DALVORO.Core
             // more step is added. With y=437 and round=50 the result is 450. With y=420 it rounds
             // to 400 and becomes 450.
             var result = Math.Round(y / round, 0);
-            result = result * round * multiplier;
-            if (result < min)
-                result = min;
-            // The upward correction runs after the minimum is applied, so it also corrects a
-            // minimum that lies below the base.
+            result = result * round;
             if (DalvoroPrimitive.compareCurrency(result, y) < 0)
                 result += round;
+            // The rounded step is multiplied, and the minimum is applied last.
+            result *= multiplier;
+            if (result < min)
+                result = min;
             return result;
         }
 
@@ -133,7 +133,7 @@ namespace DALVORO.Core
             if (deal == null)
                 return 0;
             // The number of table entries is used as the multiplier. An empty table gives a zero
-            // deposit whenever Round is nonzero.
+            // deposit whenever Round is nonzero, raised to Minimum when one is set.
             return calcAndRound(sctx, deal, deal.securityDeposit.Round, deal.securityDeposit.Minimum, deal.securityDeposit.data.Count);
         }
     }
