@@ -150,7 +150,7 @@ namespace DALVORO.Core
 			Field.Add((customer?.FirstTimeBuyer ?? false));
 			Field.Add((customer?.HomeOwner ?? false));
 			Field.Add(false);
-			Field.Add(0);
+			Field.Add(customer?.GrossMonthlyIncomeJoint ?? 0);
 			Field.Add((customer?.HasPriorAutoCredit ?? false));
 		}
 

@@ -13,8 +13,8 @@ namespace DALVORO.Core
         private System.Threading.ReaderWriterLockSlim rwlDictionary = new System.Threading.ReaderWriterLockSlim();
         private System.Threading.ReaderWriterLockSlim rwlHash = new System.Threading.ReaderWriterLockSlim();
 
-        private SortedList<string, object> __dictionary = new SortedList<string, object>();
-        private SortedList<string, object> __hash = new SortedList<string, object>();
+        private SortedList<string, object> __dictionary = new SortedList<string, object>(StringComparer.Ordinal);
+        private SortedList<string, object> __hash = new SortedList<string, object>(StringComparer.Ordinal);
 
         public string[] Dictionary { get; set; }
         public string[] Hash { get; set; }
