@@ -63,6 +63,10 @@ namespace DALVORO.Core
                     Type = f.Type,
                 }).ToArray(),
                 securityDepositWaived = src.securityDepositWaived,
+                equipmentResidualAdjustment = src.equipmentResidualAdjustment,
+                equipmentAdjustResidualNotMSRP = src.equipmentAdjustResidualNotMSRP,
+                ppTaxLenderType = src.ppTaxLenderType,
+                fullTermBalloon = src.fullTermBalloon,
                 paidReserveParams = src.paidReserveParams != null ?new DalvoroPaidReserveParameters {
                     Split = src.paidReserveParams.Split,
                     Type = src.paidReserveParams.Type,

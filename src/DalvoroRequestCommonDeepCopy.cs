@@ -20,9 +20,34 @@ namespace DALVORO.Core
             tag.scanType = src.scanType;
             tag.Customer = src.Customer == null ? null : new DalvoroRequestCustomer()
             {
+                FirstDateInCreditBureau = src.Customer.FirstDateInCreditBureau,
+                HighCredit = src.Customer.HighCredit,
+                HighCreditDate = src.Customer.HighCreditDate,
                 monthlyIncome = src.Customer.monthlyIncome,
+                MonthlyPayments = src.Customer.MonthlyPayments,
+                MonthsAtCurrentJob = src.Customer.MonthsAtCurrentJob,
+                TotalMonthsJobHistory = src.Customer.TotalMonthsJobHistory,
+                MonthsAtCurrentResidence = src.Customer.MonthsAtCurrentResidence,
+                MonthsInArea = src.Customer.MonthsInArea,
+                LastRepossessionAge = src.Customer.LastRepossessionAge,
+                TotalNumberOfRepossessions = src.Customer.TotalNumberOfRepossessions,
+                TotalNumberOfBankruptcies = src.Customer.TotalNumberOfBankruptcies,
+                CreditLinesNum = src.Customer.CreditLinesNum,
+                HasDelinquentChildSupport = src.Customer.HasDelinquentChildSupport,
+                IsSelfEmployed = src.Customer.IsSelfEmployed,
+                PartTimeIncome = src.Customer.PartTimeIncome,
+                MilitaryRank = src.Customer.MilitaryRank,
+                LivesWithRelatives = src.Customer.LivesWithRelatives,
+                IsUSCitizen = src.Customer.IsUSCitizen,
+                FirstTimeBuyer = src.Customer.FirstTimeBuyer,
+                HomeOwner = src.Customer.HomeOwner,
+                GrossMonthlyIncomeJoint = src.Customer.GrossMonthlyIncomeJoint,
+                HasPriorAutoCredit = src.Customer.HasPriorAutoCredit,
+                Chapter7 = src.Customer.Chapter7,
+                Chapter13 = src.Customer.Chapter13,
                 dateOfBirth = src.Customer.dateOfBirth,
-                lastName = src.Customer.lastName
+                lastName = src.Customer.lastName,
+                creditScore = src.Customer.creditScore
             };
             tag.allowNegativeCash = src.allowNegativeCash;
             tag.useOnlyCaptiveLender = src.useOnlyCaptiveLender;
@@ -30,6 +55,8 @@ namespace DALVORO.Core
             tag.aftermarketAddOn = src.aftermarketAddOn;
             tag.isOnePayOrCash = src.isOnePayOrCash;
             tag.daysToFirstPayment = src.daysToFirstPayment;
+            tag.applyOddDaysInterest = src.applyOddDaysInterest;
+            tag.applyInterestSavedEarlyPayment = src.applyInterestSavedEarlyPayment;
             tag.Warranty = src.Warranty == null ? null : new DalvoroRequestWarranty()
             {
                 Charge = src.Warranty.Charge,
@@ -136,6 +163,7 @@ namespace DALVORO.Core
             tag.registrationExpirationTransferDate = src.registrationExpirationTransferDate;
             tag.OriginalPrice = src.OriginalPrice;
             tag.OriginalYearSold = src.OriginalYearSold;
+            tag.firstRegistrationDate = src.firstRegistrationDate;
             tag.enrolledOReGO = src.enrolledOReGO;
             tag.collectRecreationFee = src.collectRecreationFee;
             tag.electAlternativeFuelLicensePlate = src.electAlternativeFuelLicensePlate;

@@ -40,6 +40,8 @@ namespace DALVORO.Core
                 Lease = DalvoroRequestLeaseDeepCopy.deepCopy(src.Lease),
                 Retail = DalvoroRequestRetailDeepCopy.deepCopy(src.Retail),
                 scanMode = src.scanMode,
+                includeZeroValueRebates = src.includeZeroValueRebates,
+                DEBUG = src.DEBUG == null ? null : new DalvoroDEBUG() { programId = src.DEBUG.programId != null ? new List<int>(src.DEBUG.programId).ToArray() : null },
                 Vehicle = DalvoroRequestVehicleDeepCopy.deepCopy(src.Vehicle),
                 tradeIn = src.tradeIn == null ? null : src.tradeIn.Select(f => TradeInDeepCopy.deepCopy(f)).ToArray(),
                 Altered = src.Altered == null ? null : new DalvoroAltered()

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace DALVORO.Core
 {
 	public static class DalvoroRequestFilterRetailDeepCopy
@@ -10,12 +13,14 @@ namespace DALVORO.Core
 		{
 			if (src == null) { return null; }
 
-			// Create new object copying simple types and shallow copies
+			// Create new object copying simple types and new lists; the rate filter pairs are
+			// immutable tuples
 			DalvoroRequestFilterRetail tgt = new DalvoroRequestFilterRetail
 			{
 				includeFordFlex = src.includeFordFlex,
 				fordFlexOnly = src.fordFlexOnly,
-				fordFlexOnlyTerm = src.fordFlexOnlyTerm
+				fordFlexOnlyTerm = src.fordFlexOnlyTerm == null ? null : new List<int>(src.fordFlexOnlyTerm).ToArray(),
+				rateFilter = src.rateFilter == null ? null : new List<Tuple<decimal, DalvoroConstants.RateFilterType>>(src.rateFilter)
 			};
 
 			// Copy parent class

@@ -48,7 +48,7 @@ namespace DALVORO.Core
 				}).ToArray(),
 				lenderCalcType = src.lenderCalcType == null ? null : src.lenderCalcType.Select(f => new DalvoroLenderCalcType
 				{
-					calcType = f.calcType,
+					calcType = f.calcType == null ? null : new System.Collections.Generic.List<DalvoroConstants.CalcTypeEnum>(f.calcType).ToArray(),
 					lenderCode = f.lenderCode
 				}).ToArray(),
 				collectCCRRebateOnlyTaxType = src.collectCCRRebateOnlyTaxType,
@@ -64,6 +64,7 @@ namespace DALVORO.Core
 				rebateCanPayTrade = src.rebateCanPayTrade,
 				treatRebateAsCCR = src.treatRebateAsCCR,
 				treatCashAsCCR = src.treatCashAsCCR,
+				treatCashAsCCRForOnePays = src.treatCashAsCCRForOnePays,
 				cashCanPayTrade = src.cashCanPayTrade,
 				canApplyCashRebateToPayOff = src.canApplyCashRebateToPayOff,
 				collectFirstPaymentInCap = src.collectFirstPaymentInCap,
@@ -80,11 +81,13 @@ namespace DALVORO.Core
 				surchargeOnCappedDownpaymentTax = src.surchargeOnCappedDownpaymentTax,
 				taxCappedInterestOnSalesTax = src.taxCappedInterestOnSalesTax,
 				personalPropertyTaxInPayment = src.personalPropertyTaxInPayment,
+				taxCostInsteadOfPrice = src.taxCostInsteadOfPrice,
 				noInventoryTaxOnNewVehicle = src.noInventoryTaxOnNewVehicle,
 				taxExemptForUseTax = src.taxExemptForUseTax,
 				dontApplyFirstPaymentWaiver = src.dontApplyFirstPaymentWaiver,
 				removeDemoMileageFromAnnualMileage = src.removeDemoMileageFromAnnualMileage,
-				collectWasteTireFeeInCap = src.collectWasteTireFeeInCap
+				collectWasteTireFeeInCap = src.collectWasteTireFeeInCap,
+				useAPRFormat = src.useAPRFormat
 			};
 
 			// Copy parent class

@@ -18,6 +18,7 @@ namespace DALVORO.Core
 			{
 				Account = src.Account,
 				accountRegions = src.accountRegions,
+				ignoreMaxAPR = src.ignoreMaxAPR,
 				Tax = DalvoroRequestTaxRetailDeepCopy.deepCopy(src.Tax),
 				outOfStateTax = DalvoroRequestTaxRetailDeepCopy.deepCopy(src.outOfStateTax),
 				Filter = DalvoroRequestFilterRetailDeepCopy.deepCopy(src.Filter),
@@ -36,6 +37,12 @@ namespace DALVORO.Core
 						Value = src.defaultAdvance.Used.Value
 					}
 				},
+				defaultLenderAdvance = src.defaultLenderAdvance?.Select(f => new DalvoroDefaultLenderRetailAdvance
+				{
+					Code = f.Code,
+					New = f.New == null ? null : new DalvoroDefaultRetailAdvanceNew { Type = f.New.Type, Value = f.New.Value },
+					Used = f.Used == null ? null : new DalvoroDefaultRetailAdvanceUsed { Book = f.Used.Book, Type = f.Used.Type, Value = f.Used.Value }
+				}).ToArray(),
 				rateMarkupEx = src.rateMarkupEx?.Select(f =>
 				{
 					// Retail term rows carry no Factor, unlike lease rows. Only APR, Term and

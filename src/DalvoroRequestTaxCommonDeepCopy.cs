@@ -8,7 +8,7 @@ namespace DALVORO.Core
         /// Overwrites every shared tax setting on tag from src, and does nothing if either one is
         /// null. The price-rate arrays are rebuilt element by element so the two objects do not
         /// share them. A field added to DalvoroRequestTaxCommon must also be added here, or copies
-        /// will quietly keep the default value.
+        /// would keep the default value.
         /// </summary>
         public static void copyTo(this DalvoroRequestTaxCommon src, DalvoroRequestTaxCommon tag)
         {
@@ -25,6 +25,8 @@ namespace DALVORO.Core
             tag.stateFee = src.stateFee;
             tag.stateTaxRate = src.stateTaxRate;
             tag.singleArticleTaxRate = src.singleArticleTaxRate;
+            tag.singleArticleTaxCap = src.singleArticleTaxCap;
+            tag.singleArticleTaxMethod = src.singleArticleTaxMethod;
             tag.stateBusinessTaxRate = src.stateBusinessTaxRate;
             tag.localBusinessTaxRate = src.localBusinessTaxRate;
             tag.stateAftermarketTaxRate = src.stateAftermarketTaxRate;
@@ -39,8 +41,10 @@ namespace DALVORO.Core
             tag.catTaxRate = src.catTaxRate;
             tag.specialSalesUseTaxRate = src.specialSalesUseTaxRate;
             tag.warrantyTaxRate = src.warrantyTaxRate;
+            tag.includeWarrantyTaxInSalesTax = src.includeWarrantyTaxInSalesTax;
             tag.bpolTaxRate = src.bpolTaxRate;
             tag.collectBPOLTaxInCap = src.collectBPOLTaxInCap;
+            tag.applyTradeInBPOLTaxCredit = src.applyTradeInBPOLTaxCredit;
             tag.exemptUsedVehiclesFromSalesTax = src.exemptUsedVehiclesFromSalesTax;
             tag.taxRegistrationFee = src.taxRegistrationFee;
             tag.exemptAftermarketProductFromSalesTax = src.exemptAftermarketProductFromSalesTax;
@@ -61,6 +65,9 @@ namespace DALVORO.Core
             tag.bandoTaxRate = src.bandoTaxRate;
             tag.collectBandOTaxInCap = src.collectBandOTaxInCap;
             tag.collectBandOTaxInCustomFees = src.collectBandOTaxInCustomFees;
+            tag.millRate = src.millRate;
+            tag.wholesaleTaxRate = src.wholesaleTaxRate;
+            tag.collectWholesaleTaxInCap = src.collectWholesaleTaxInCap;
             tag.PSTTAXRate = src.PSTTAXRate;
             tag.GSTTaxRate = src.GSTTaxRate;
             tag.PSTTaxableByGST = src.PSTTaxableByGST;
@@ -69,6 +76,7 @@ namespace DALVORO.Core
             tag.priceRateZEV = src.priceRateZEV?.Select(f => f.deepCopy()).ToArray();
             tag.collectFederalAirConditionerExciseTax = src.collectFederalAirConditionerExciseTax;
             tag.collectFuelInefficientExciseTax = src.collectFuelInefficientExciseTax;
+            tag.registrationServiceCharge = src.registrationServiceCharge;
         }
     }
 }

@@ -53,6 +53,8 @@ namespace DALVORO.Core
                 applyInterestTaxOnCappedDownpaymentTax = src.applyInterestTaxOnCappedDownpaymentTax,
                 capCostReductionTaxableMonths = src.capCostReductionTaxableMonths,
                 removeTradeEquityAppliedToFeesFromTaxCalc = src.removeTradeEquityAppliedToFeesFromTaxCalc,
+                applyTradeInTaxExemptionToCashCCRTax = src.applyTradeInTaxExemptionToCashCCRTax,
+                applyTradeInTaxExemptionToRebateCCRTax = src.applyTradeInTaxExemptionToRebateCCRTax,
             };
             DalvoroRequestTaxCommonDeepCopy.copyTo(src, ret);
             return ret;

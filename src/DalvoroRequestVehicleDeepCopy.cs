@@ -58,6 +58,23 @@ namespace DALVORO.Core
             tag.EPAMPGHwy = src.EPAMPGHwy;
             tag.EPAMPGCity = src.EPAMPGCity;
             tag.EPAMPGAvg = src.EPAMPGAvg;
+
+            tag.Description = src.Description;
+            tag.modelNumber = src.modelNumber;
+            tag.destinationCharge = src.destinationCharge;
+            tag.eligibilityType = src.eligibilityType;
+            tag.Bore = src.Bore;
+            tag.Cylinders = src.Cylinders;
+            tag.maxHP = src.maxHP;
+            tag.Displacement = src.Displacement;
+            tag.Stroke = src.Stroke;
+            tag.electricRange = src.electricRange;
+            tag.pickupWeightClass = src.pickupWeightClass;
+            tag.usedData = src.usedData == null ? null : new vehicleUsedData { bookCode = src.usedData.bookCode?.Select(f => new vehicleBookCode { book = f.book, code = f.code }).ToArray() };
+            tag.numberOfWheels = src.numberOfWheels;
+            tag.rimSize = src.rimSize;
+            tag.wheelBase = src.wheelBase;
+            tag.municipalityCode = src.municipalityCode;
         }
         /// <summary>
         /// Returns a new vehicle filled through the overload above, or null when src is null.

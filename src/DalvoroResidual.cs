@@ -60,8 +60,9 @@ namespace DALVORO.Core
     public static class PrequalifiedMileageAdjustmentDeepCopy
     {
         /// <summary>
-        /// Returns null for a null source. A null Items stays null. GeoLocation, MaxEnd and
-        /// Residual get new collections, so element edits in the copy stay local.
+        /// Returns null for a null source. A null Items stays null; otherwise Items becomes a new
+        /// list. GeoLocation, MaxEnd and Residual get new collections, so element edits in the copy
+        /// stay local.
         /// </summary>
         public static PrequalifiedMileageAdjustment deepCopy(this PrequalifiedMileageAdjustment src)
         {
@@ -93,7 +94,7 @@ namespace DALVORO.Core
                     Residual = f.Residual==null ? null : new System.Collections.Generic.List<double?>(f.Residual).ToArray(),
                     tempID = f.tempID,
                     Year = f.Year
-                });
+                }).ToList();
 
             return tgt;
         }

@@ -293,6 +293,38 @@ namespace DALVORO.Core
             tag.luxuryTax = src.luxuryTax;
             tag.luxuryTaxInCap = src.luxuryTaxInCap;
             tag.luxuryTaxRate = src.luxuryTaxRate;
+            tag.WarrantyTaxInCap = src.WarrantyTaxInCap;
+            tag.WarrantyTaxInFees = src.WarrantyTaxInFees;
+            tag.qualifyType = src.qualifyType;
+            tag.CCRTaxExempt = src.CCRTaxExempt;
+            tag.acquisitionFeeTax = src.acquisitionFeeTax;
+            tag.useCeilingOnDownpaymentTax = src.useCeilingOnDownpaymentTax;
+            tag.buysellRatesLocked = src.buysellRatesLocked;
+            tag.OriginalCash = src.OriginalCash;
+            tag.cashAppliedToInceptionFeeDeficiency = src.cashAppliedToInceptionFeeDeficiency;
+            tag.tradeInTaxExemptLimit = src.tradeInTaxExemptLimit;
+            tag.criteriaResidualAdjustment = src.criteriaResidualAdjustment;
+            tag.mrmResidualAdjustment = src.mrmResidualAdjustment;
+            tag.OutOfStateTaxInCapCost = src.OutOfStateTaxInCapCost;
+            tag.OutOfStateTaxInInception = src.OutOfStateTaxInInception;
+            tag.OtherTaxInCap = src.OtherTaxInCap;
+            tag.OtherTaxInFees = src.OtherTaxInFees;
+            tag.bandoTaxRate = src.bandoTaxRate;
+            tag.bandoTaxInCap = src.bandoTaxInCap;
+            tag.bandoTaxInInception = src.bandoTaxInInception;
+            tag.bandoTaxOutOfStateInCap = src.bandoTaxOutOfStateInCap;
+            tag.wholesaleTaxInCap = src.wholesaleTaxInCap;
+            tag.wholesaleTaxInInception = src.wholesaleTaxInInception;
+            tag.docStampTaxInCap = src.docStampTaxInCap;
+            tag.municipalityFeeInCapCost = src.municipalityFeeInCapCost;
+            tag.municipalityFeeInInception = src.municipalityFeeInInception;
+            tag.leaseTaxPartsBreakDown = src.leaseTaxPartsBreakDown?.Select(f => new TaxPartsItem
+            {
+                taxPart = f.taxPart,
+                municipalityTaxPartItems = f.municipalityTaxPartItems?.Select(z => new MunicipalityTaxPartItem { municipalityTaxPart = z.municipalityTaxPart, taxAmount = z.taxAmount, taxRate = z.taxRate }).ToList()
+            }).ToList();
+            tag.spreadFromBestPayment = src.spreadFromBestPayment;
+            tag.residualBaseString = src.residualBaseString;
         }
     }
 }

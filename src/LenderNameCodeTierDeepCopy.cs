@@ -4,8 +4,8 @@ using System.Linq;
 namespace DALVORO.Core
 {
     /// <summary>
-    /// Rebuilds the Code and Tier arrays as new objects, so editing the copy's entries does not
-    /// change the source lender.
+    /// Rebuilds the Code, Tier and calcType arrays as new objects, so editing the copy's entries
+    /// does not change the source lender.
     /// </summary>
     public static class LenderNameCodeTierDeepCopy
     {
@@ -22,6 +22,7 @@ namespace DALVORO.Core
                 Name = src.Name,
                 Code = src.Code == null ? null : src.Code.Select(f => new LenderCode() { Code = f.Code, Type = f.Type }).ToArray(),
                 Tier = src.Tier == null ? null : src.Tier.Select(f => new LenderTier() { Code = f.Code, Name = f.Name, Type = f.Type }).ToArray(),
+                calcType = src.calcType == null ? null : src.calcType.ToArray(),
                 programCode = src.programCode,
                 securityNumber = src.securityNumber
             };

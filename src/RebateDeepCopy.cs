@@ -18,6 +18,7 @@ namespace DALVORO.Core
 			{
 				applicableToEveryProgram = src.applicableToEveryProgram,
 				id = src.id,
+				transactionType = src.transactionType,
 				Type = src.Type,
 				Value = src.Value,
 				Lender = src.Lender,
@@ -37,7 +38,7 @@ namespace DALVORO.Core
 				{
 					Start = f.Start,
 					Stop = f.Stop,
-					Value = f.Value
+					Value = f.Value?.Select(z => new RebateValue { Type = z.Type, Value = z.Value }).ToArray()
 				}).ToArray(),
 
                 maxTerm = src.maxTerm == null ? null : src.maxTerm.Select(f => new RebateMaxTerm

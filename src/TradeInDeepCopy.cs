@@ -4,8 +4,8 @@ using System.Linq;
 namespace DALVORO.Core
 {
     /// <summary>
-    /// Each trade-in tuple gets a fresh copy so edits to the copy never reach the source. The Total
-    /// tuple does not copy Division or Type, and only Item entries carry isLeased.
+    /// Each trade-in tuple gets a fresh copy of all its fields, so edits to the copy never reach
+    /// the source.
     /// </summary>
     public static class TradeInDeepCopy
     {
@@ -21,6 +21,7 @@ namespace DALVORO.Core
                     bookValue = src.Lease.bookValue,
                     payOff = src.Lease.payOff,
                     Division = src.Lease.Division,
+                    isLeased = src.Lease.isLeased,
                     Type = src.Lease.Type,
                     DesiredCashBack = src.Lease.DesiredCashBack,
                 },
@@ -31,6 +32,7 @@ namespace DALVORO.Core
                     bookValue = src.Purchase.bookValue,
                     payOff = src.Purchase.payOff,
                     Division = src.Purchase.Division,
+                    isLeased = src.Purchase.isLeased,
                     Type = src.Purchase.Type,
                     DesiredCashBack = src.Purchase.DesiredCashBack,
                 },
@@ -40,6 +42,9 @@ namespace DALVORO.Core
                     Allowance = src.Total.Allowance,
                     bookValue = src.Total.bookValue,
                     payOff = src.Total.payOff,
+                    Division = src.Total.Division,
+                    isLeased = src.Total.isLeased,
+                    Type = src.Total.Type,
                     DesiredCashBack = src.Total.DesiredCashBack,
                 },
                 Item = src.Item?.Select(f => new TradeInTuple
