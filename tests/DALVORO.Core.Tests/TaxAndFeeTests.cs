@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using DALVORO.Core;
 using Xunit;
@@ -9,6 +10,8 @@ namespace DALVORO.Core.Tests
 {
     public class TaxAndFeeTests
     {
+        public TaxAndFeeTests() { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
+
         static TaxAndFee DealTaxes()
         {
             var t = new TaxAndFee();
