@@ -34,9 +34,8 @@ namespace DALVORO.Core {
         /// </summary>
         /// <returns></returns>
         public double getTotalCrvMRM() {
-            var col = items;
             // Gives 0 when nothing was added, e.g. ADDs of 150 and 75 give 225.
-            return col?.Sum(f => f.Item3) ?? 0;
+            return items?.Sum(f => f.Item3) ?? 0;
         }
 
         /// <summary>
@@ -45,10 +44,9 @@ namespace DALVORO.Core {
         /// <param name="term"></param>
         /// <returns></returns>
         public double getTotalResidualAdjustment(int term) {
-            var col = items;
             // Entries without a residual array are skipped; the term must be a valid index into
             // every non-null array or this throws.
-            return col?.Where(f => f.Item4 != null).Sum(f => f.Item4[term]) ?? 0;
+            return items?.Where(f => f.Item4 != null).Sum(f => f.Item4[term]) ?? 0;
         }
 
         /// <summary>
@@ -57,10 +55,9 @@ namespace DALVORO.Core {
         /// <param name="term"></param>
         /// <returns></returns>
         public IEnumerable<ExplainedResidualCrvMRMAdvanceAdjustmentItem> getResidualizedItems(int term) {
-            var col = items;
             // Keeps only entries that change something for this term: a nonzero residual at that
             // index or a nonzero CRV/MRM.
-            var arl = col?.Where(f => (f.Item4 != null && f.Item4[term] != 0) || f.Item3 != 0).Select(f => new ExplainedResidualCrvMRMAdvanceAdjustmentItem() {
+            var arl = items?.Where(f => (f.Item4 != null && f.Item4[term] != 0) || f.Item3 != 0).Select(f => new ExplainedResidualCrvMRMAdvanceAdjustmentItem() {
                 Add = f.Item1,
                 Description = f.Item2,
                 adjCRVMRM = f.Item3,

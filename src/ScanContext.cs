@@ -357,8 +357,7 @@ namespace DALVORO.Core
 
             // A percent portion is a fraction, not a whole number, e.g. DealerCash 2000 at 0.25
             // gives 500. Nothing here clamps the fraction to 0..1.
-            var value = deal.DealerCash * dealerIncentiveReducesPricePortion.Value;
-            return value;
+            return deal.DealerCash * dealerIncentiveReducesPricePortion.Value;
         }
 
         /// <summary>
@@ -366,9 +365,7 @@ namespace DALVORO.Core
         /// </summary>
         public double getIncentiveIncreasesProfit(Deal deal)
         {
-            var value = deal.DealerCash - this.getIncentiveReducesPrice(deal);
-
-            return value;
+            return deal.DealerCash - this.getIncentiveReducesPrice(deal);
         }
 
         /// <summary>
@@ -468,9 +465,7 @@ namespace DALVORO.Core
             if (this.IsLease)
                 return termInMonths;
 
-            var scheduledPaymentsForTerm = Convert.ToInt32(Math.Ceiling(((double)termInMonths / 12) * this.periodsInYear));
-
-            return scheduledPaymentsForTerm;
+            return Convert.ToInt32(Math.Ceiling(((double)termInMonths / 12) * this.periodsInYear));
         }
 
         /// <summary>
@@ -580,7 +575,7 @@ namespace DALVORO.Core
                 {
                     // E.g. MSRP 30000, Profit 2000, Spread 10, Term 60: (30000 + 2000 - 600) * 10
                     // / 30000 = 10.47.
-                    return (sctx.MSRP + deal.Profit - (deal.Spread * (double)deal.Term)) * 10 / sctx.MSRP;
+                    return (sctx.MSRP + deal.Profit - (deal.Spread * deal.Term)) * 10 / sctx.MSRP;
                 }
             }
             else
@@ -589,7 +584,7 @@ namespace DALVORO.Core
                     return 0;
                 else
                 {
-                    return (sctx.Cost + deal.Profit - (deal.Spread * (double)deal.Term)) * 10 / sctx.Cost;
+                    return (sctx.Cost + deal.Profit - (deal.Spread * deal.Term)) * 10 / sctx.Cost;
                 }
             }
 

@@ -42,7 +42,7 @@ namespace DALVORO.Core
             item.ForEach(i => i.encode());
 
 
-            Group = item.SelectMany(f => f.getItems().Select(z => (f, z))).Select(f => f.Item2).ToArray();
+            Group = item.SelectMany(f => f.getItems()).ToArray();
             
         }
         
