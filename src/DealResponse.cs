@@ -1272,34 +1272,34 @@ namespace DALVORO.Core {
         /// the recorded reasons; the result is null when there are none.
         /// </summary>
         public IEnumerable<string> composeRejects(ScanContext sctx) {
-            var rejecti = new List<string>();
+            var rejects = new List<string>();
             if (PastDownpayment) {
-                rejecti.Add("Maximum Down Payment Policy or Minimum Cap-Cost Policy Has Been Exceeded");
+                rejects.Add("Maximum Down Payment Policy or Minimum Cap-Cost Policy Has Been Exceeded");
             }
 
             if (PastMaxAdvance) {
-                rejecti.Add("Maximum Advance Policy Has Been Exceeded");
+                rejects.Add("Maximum Advance Policy Has Been Exceeded");
             }
 
             if (PastPaidReserve) {
-                rejecti.Add("Maximum Available Paid Reserve Has Been Exceeded");
+                rejects.Add("Maximum Available Paid Reserve Has Been Exceeded");
             }
 
             if (PastWarranty) {
-                rejecti.Add("Maximum Warranty Charge Has Been Exceeded");
+                rejects.Add("Maximum Warranty Charge Has Been Exceeded");
             }
 
             // The generic notice applies only to financed or leased deals, not to one-pay or cash
             // deals.
             if (!sctx.IsOnePayOrCash && sctx.IsGeneric) {
-                rejecti.Add("This is *NOT* an actual lender program.");
+                rejects.Add("This is *NOT* an actual lender program.");
             }
 
             if (elReject != null) {
-                rejecti.AddRange(elReject);
+                rejects.AddRange(elReject);
             }
 
-            return rejecti.Any() ? rejecti : null;
+            return rejects.Any() ? rejects : null;
         }
 
         /// <summary>

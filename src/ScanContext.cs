@@ -492,9 +492,9 @@ namespace DALVORO.Core
                     return termInMonths * 2;
                 // Yearly rounds a partial year up, e.g. 36 months gives 3 and 37 months gives 4.
                 case DalvoroPaymentScheduleEnum.Yearly:
-                    var result1 = (termInMonths / 12);
-                    var result2 = termInMonths % 12 == 0 ? 0 : 1;
-                    return result1 + result2;
+                    var fullYears = (termInMonths / 12);
+                    var partYear = termInMonths % 12 == 0 ? 0 : 1;
+                    return fullYears + partYear;
                 default:
                     return termInMonths;
             }

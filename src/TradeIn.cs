@@ -47,10 +47,10 @@ namespace DALVORO.Core
             // max(3000-5000,0)=0, and cash back is capped to 3000.
             if (Total.DesiredCashBack > 0)
             {
-                double _result = result;
+                double equity = result;
                 result = Math.Round(Math.Max(result - Total.DesiredCashBack, 0),2,MidpointRounding.AwayFromZero);
                 if (result == 0)
-                    Total.DesiredCashBack = _result;
+                    Total.DesiredCashBack = equity;
             }
             return result;
         }

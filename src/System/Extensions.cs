@@ -15,14 +15,14 @@ namespace System {
 		/// dictionary behaves as the dictionary itself does.
 		/// </summary>
 		public static TValue GetOrAdd<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, Func<TValue> valueCreator) {
-			TValue retrunValue;
+			TValue returnValue;
 
-			if (!dictionary.TryGetValue(key, out retrunValue)) {
-				retrunValue = valueCreator();
-				dictionary.Add(key, retrunValue);
+			if (!dictionary.TryGetValue(key, out returnValue)) {
+				returnValue = valueCreator();
+				dictionary.Add(key, returnValue);
 			}
 
-			return retrunValue;
+			return returnValue;
 		}
 
 		/// <summary>
